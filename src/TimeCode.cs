@@ -1,0 +1,19 @@
+namespace MSDynamicsLinker {
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="TimeCode", Namespace="http://schemas.microsoft.com/crm/2006/Scheduling")]
+    public enum TimeCode {
+        
+        /// <remarks/>
+        Available,
+        
+        /// <remarks/>
+        Busy,
+        
+        /// <remarks/>
+        Unavailable,
+        
+        /// <remarks/>
+        Filter,
+    }
+}
