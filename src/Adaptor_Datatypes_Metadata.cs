@@ -297,4 +297,114 @@ namespace MSDynamicsLinker
         
         public int Precision;
     }
+
+    /// <summary>
+    /// Selects the parts of the metadata that come back; All is every part.
+    /// </summary>
+    [System.FlagsAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/Metadata")]
+    public enum MetadataFlags {
+        
+        EntitiesOnly = 1,
+        
+        IncludeAttributes = 2,
+        
+        IncludePrivileges = 4,
+        
+        IncludeRelationships = 8,
+        
+        All = 15,
+    }
+
+    [System.FlagsAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/Metadata")]
+    public enum EntityFlags {
+        
+        EntityOnly = 1,
+        
+        IncludeAttributes = 2,
+        
+        IncludePrivileges = 4,
+        
+        IncludeRelationships = 8,
+        
+        All = 15,
+    }
+
+    /// <summary>
+    /// Written as its name, so every type that the server sends must have one here.
+    /// </summary>
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/Metadata")]
+    public enum AttributeType {
+        
+        Boolean,
+        
+        Customer,
+        
+        DateTime,
+        
+        Decimal,
+        
+        Float,
+        
+        Integer,
+        
+        Internal,
+        
+        Lookup,
+        
+        Memo,
+        
+        Money,
+        
+        Owner,
+        
+        PartyList,
+        
+        Picklist,
+        
+        PrimaryKey,
+        
+        State,
+        
+        Status,
+        
+        String,
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/Metadata")]
+    public enum AttributeRequiredLevel {
+        
+        None,
+        
+        Recommended,
+        
+        Required,
+        
+        SystemRequired,
+    }
+
+    [System.FlagsAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/Metadata")]
+    public enum DisplayMasks {
+        
+        None = 0,
+    }
+
+    [System.FlagsAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/Metadata")]
+    public enum OwnershipTypes {
+        
+        None = 0,
+        
+        UserOwned = 1,
+        
+        OrganizationOwned = 2,
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/Metadata")]
+    public enum PrivilegeType {
+        
+        None,
+    }
 }

@@ -281,4 +281,303 @@ namespace MSDynamicsLinker {
         [System.Xml.Serialization.XmlTextAttribute()]
         public string Value;
     }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/Scheduling")]
+    public enum SearchDirection {
+        
+        Forward,
+        
+        Backward,
+    }
+
+    /// <summary>
+    /// Base of the requests that Execute sends; each kind must be listed with XmlInclude so that
+    /// XmlSerializer can write it with its xsi:type.
+    /// </summary>
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(RetrieveMultipleRequest))]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class Request {
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class RetrieveMultipleRequest : Request {
+        
+        public QueryBase Query;
+        
+        public bool ReturnDynamicEntities;
+    }
+
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(RetrieveMultipleResponse))]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class Response {
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class RetrieveMultipleResponse : Response {
+        
+        public BusinessEntityCollection BusinessEntityCollection;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class BusinessEntityCollection {
+        
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
+        public BusinessEntity[] BusinessEntities;
+    }
+
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DynamicEntity))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(account))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(contact))]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class BusinessEntity {
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class DynamicEntity : BusinessEntity {
+        
+        public string Name;
+        
+        /// <summary>
+        /// IsNullable=false leaves out the empty slots of the array, such as entry 0, which stands for
+        /// the parameter string's header.
+        /// </summary>
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
+        public Property[] Properties;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class account : BusinessEntity {
+        
+        /// <summary>
+        /// The record's own id, which tells Update which account to change.
+        /// </summary>
+        public System.Guid accountid;
+        
+        public Lookup primarycontactid;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class contact : BusinessEntity {
+        
+        public System.Guid contactid;
+        
+        public Customer parentcustomerid;
+    }
+
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(QueryByAttribute))]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class QueryBase {
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class QueryByAttribute : QueryBase {
+        
+        public string EntityName;
+        
+        public string[] Attributes;
+        
+        /// <summary>
+        /// Entry i is the value that the attribute at entry i of Attributes must equal.
+        /// </summary>
+        public string[] Values;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class ColumnSetBase {
+    }
+
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(Customer))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(Lookup))]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class CrmReference {
+        
+        /// <summary>
+        /// Names the entity that Value points to.
+        /// </summary>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string type;
+        
+        [System.Xml.Serialization.XmlTextAttribute()]
+        public System.Guid Value;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class Customer : CrmReference {
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class Lookup : CrmReference {
+    }
+
+    /// <summary>
+    /// One field of a DynamicEntity; the subclass carries its typed Value.
+    /// </summary>
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(CrmBooleanProperty))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(CrmDateTimeProperty))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(CrmDecimalProperty))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(CrmFloatProperty))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(CrmNumberProperty))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(CrmMoneyProperty))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(PicklistProperty))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(StateProperty))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(StatusProperty))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(StringProperty))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(CustomerProperty))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(UniqueIdentifierProperty))]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class Property {
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string Name;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class CrmBooleanProperty : Property {
+        
+        public CrmBoolean Value;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class CrmDateTimeProperty : Property {
+        
+        public CrmDateTime Value;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class CrmDecimalProperty : Property {
+        
+        public CrmDecimal Value;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class CrmFloatProperty : Property {
+        
+        public CrmFloat Value;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class CrmNumberProperty : Property {
+        
+        public CrmNumber Value;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class CrmMoneyProperty : Property {
+        
+        public CrmMoney Value;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class PicklistProperty : Property {
+        
+        public Picklist Value;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class StateProperty : Property {
+        
+        public string Value;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class StatusProperty : Property {
+        
+        public Status Value;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class StringProperty : Property {
+        
+        public string Value;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class CustomerProperty : Property {
+        
+        public Customer Value;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class UniqueIdentifierProperty : Property {
+        
+        public UniqueIdentifier Value;
+    }
+
+    /// <summary>
+    /// Like CrmDateTime, the values below carry the value as the element text; IsNull, sent as an
+    /// XML attribute beside it, marks a field that is sent empty.
+    /// </summary>
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class CrmBoolean {
+        
+        [System.Xml.Serialization.XmlTextAttribute()]
+        public bool Value;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class CrmDecimal {
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public bool IsNull;
+        
+        [System.Xml.Serialization.XmlTextAttribute()]
+        public decimal Value;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class CrmFloat {
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public bool IsNull;
+        
+        [System.Xml.Serialization.XmlTextAttribute()]
+        public float Value;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class CrmNumber {
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public bool IsNull;
+        
+        [System.Xml.Serialization.XmlTextAttribute()]
+        public int Value;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class CrmMoney {
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public bool IsNull;
+        
+        [System.Xml.Serialization.XmlTextAttribute()]
+        public decimal Value;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class Picklist {
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public bool IsNull;
+        
+        [System.Xml.Serialization.XmlTextAttribute()]
+        public int Value;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class Status {
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public bool IsNull;
+        
+        [System.Xml.Serialization.XmlTextAttribute()]
+        public int Value;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.microsoft.com/crm/2006/WebServices")]
+    public class UniqueIdentifier {
+        
+        [System.Xml.Serialization.XmlTextAttribute()]
+        public System.Guid Value;
+    }
 }
