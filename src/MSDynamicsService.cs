@@ -437,7 +437,7 @@ namespace MSDynamicsLinker
                                                 ref string  Type, 
                                                 ref string  Required, 
                                                 ref string  Values, 
-                                                    bool    HasValues)
+                                                ref bool    HasValues)
         {
             //retreive the method if the original metadata is different from the required one
             if ((MetaName == null) || (MetaName != EntityName))
@@ -461,8 +461,7 @@ namespace MSDynamicsLinker
                         case AttributeType.Boolean:
                         case AttributeType.Picklist:
                             PicklistAttributeMetadata ListAttr = (PicklistAttributeMetadata)Meta.Attributes[i];
-                            // HasValues is passed by value, so setting it here has no effect for
-                            // the caller; only Values reaches them.
+                            // HasValues tells the caller that Values lists the options.
                             HasValues = true;
                             Values = "";
                             for (int j = 0; j < ListAttr.Options.Length; ++j)

@@ -35,7 +35,7 @@ namespace MSDynamicsLinker.Stubs
 
         public CrmServer(int Port)
         {
-            string Dir = Path.GetDirectoryName(typeof(CrmServer).Assembly.Location);
+            string Dir = Path.GetDirectoryName(new Uri(typeof(CrmServer).Assembly.CodeBase).LocalPath);
             using (XmlReader Reader = XmlReader.Create(Path.Combine(Dir, "metadata.xml")))
                 Entities = ((Metadata)new XmlSerializer(typeof(Metadata)).Deserialize(Reader)).Entities;
             Listener.Prefixes.Add("http://127.0.0.1:" + Port + "/");
