@@ -62,10 +62,12 @@ namespace MSDynamicsLinker.Tests
         }
 
         /// <summary>
-        /// Waits up to five seconds for the browser stand-in to have been given the address.
+        /// Waits up to five seconds for the browser stand-in to have been given the page of the
+        /// record, http://host:port/SFA/{Folder}/edit.aspx?id={guid}.
         /// </summary>
-        public bool BrowserOpened(string Url)
+        public bool BrowserOpened(string Folder, Guid Id)
         {
+            string Url = "http://" + Address + "/SFA/" + Folder + "/edit.aspx?id={" + Id + "}";
             for (int i = 0; i < 50; i++, Thread.Sleep(100))
                 if (Array.IndexOf(File.ReadAllLines(BrowserLog), Url) >= 0)
                     return true;

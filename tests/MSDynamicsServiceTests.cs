@@ -101,7 +101,7 @@ namespace MSDynamicsLinker.Tests
             Assert.Equal(2, ((PicklistProperty)Props["industrycode"]).Value.Value);
             Assert.Equal("Active", ((StateProperty)Props["statecode"]).Value);
             Assert.Equal(1, ((StatusProperty)Props["statuscode"]).Value.Value);
-            Assert.True(Server.BrowserOpened("http://" + Server.Address + "/SFA/accts/edit.aspx?id={" + Id + "}"));
+            Assert.True(Server.BrowserOpened("accts", Id));
         }
 
         [Theory]
@@ -142,7 +142,7 @@ namespace MSDynamicsLinker.Tests
             Assert.Equal(Code.deAllOK, Service.CreateContact("|firstname^String^Jo|lastname^String^" + Last, true, Account, true, ref Contact));
             Customer Parent = ((CustomerProperty)Record("contact", "lastname", Last)["parentcustomerid"]).Value;
             Assert.Equal(new object[] { "account", Account }, new object[] { Parent.type, Parent.Value });
-            Assert.True(Server.BrowserOpened("http://" + Server.Address + "/SFA/conts/edit.aspx?id={" + Contact + "}"));
+            Assert.True(Server.BrowserOpened("conts", Contact));
 
             // The same last name with another first name is no duplicate; both names again are.
             Assert.Equal(0, CrmServerFixture.Answering(DialogResult.Cancel, () => Service.CreateContact("|firstname^String^Al|lastname^String^" + Last, false, Guid.Empty, false, ref Other)));
@@ -167,7 +167,7 @@ namespace MSDynamicsLinker.Tests
             Guid Id = Guid.Empty;
             Assert.Equal(Code.deAllOK, Service.CreateCompetitor("|name^String^" + Name + "|reportingyear^Integer^2026", true, ref Id));
             Assert.Equal(2026, ((CrmNumberProperty)Record("competitor", "name", Name)["reportingyear"]).Value.Value);
-            Assert.True(Server.BrowserOpened("http://" + Server.Address + "/SFA/comps/edit.aspx?id={" + Id + "}"));
+            Assert.True(Server.BrowserOpened("comps", Id));
             Assert.Equal(1, CrmServerFixture.Answering(DialogResult.Cancel, () => Service.CreateCompetitor("|name^String^" + Name, false, ref Id)));
             Assert.Single(Server.Find("competitor", "name", Name));
         }
@@ -179,7 +179,7 @@ namespace MSDynamicsLinker.Tests
             string Company = Unique("Corp"), Last = Unique("Lead");
             Guid Id = Guid.Empty;
             Assert.Equal(Code.deAllOK, Service.CreateLead("|companyname^String^" + Company, true, ref Id));
-            Assert.True(Server.BrowserOpened("http://" + Server.Address + "/SFA/leads/edit.aspx?id={" + Id + "}"));
+            Assert.True(Server.BrowserOpened("leads", Id));
             Assert.Equal(1, CrmServerFixture.Answering(DialogResult.Cancel, () => Service.CreateLead("|companyname^String^" + Company, false, ref Id)));
             // With a name given, the company name alone no longer makes a duplicate.
             Assert.Equal(0, CrmServerFixture.Answering(DialogResult.Cancel, () => Service.CreateLead("|lastname^String^" + Last + "|companyname^String^" + Company, false, ref Id)));
@@ -209,9 +209,9 @@ namespace MSDynamicsLinker.Tests
             MSDynamicsService Service = Server.Connect();
             Guid Id = Guid.NewGuid();
             Assert.Equal(Code.deAllOK, Service.ShowAccountWindow(Id));
-            Assert.True(Server.BrowserOpened("http://" + Server.Address + "/SFA/accts/edit.aspx?id={" + Id + "}"));
+            Assert.True(Server.BrowserOpened("accts", Id));
             Assert.Equal(Code.deAllOK, Service.ShowContactWindow(Id));
-            Assert.True(Server.BrowserOpened("http://" + Server.Address + "/SFA/conts/edit.aspx?id={" + Id + "}"));
+            Assert.True(Server.BrowserOpened("conts", Id));
         }
 
         [Fact]
