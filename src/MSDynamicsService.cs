@@ -67,8 +67,8 @@ namespace MSDynamicsLinker
 
         /// <summary>
         /// Loads the metadata for one entity and caches it with its name, so repeated calls for the
-        /// same entity skip the server. On a SOAP failure both cache fields are cleared, which
-        /// forces a reload on the next request.
+        /// same entity skip the server. On a SOAP or network failure both cache fields are cleared,
+        /// which forces a reload on the next request.
         /// </summary>
         MSDynamicsReturnCode RetrieveMetaData(string EntityName)
         {
@@ -82,7 +82,7 @@ namespace MSDynamicsLinker
                 Meta = MetaDataConnection.RetrieveEntityMetadata(EntityName, EntityFlags.All);
                 MetaName = EntityName;
             }       
-            catch (System.Web.Services.Protocols.SoapException ex)
+            catch (System.Exception ex) when (ex is System.Web.Services.Protocols.SoapException || ex is System.Net.WebException)
             {
                 LastErrorMsg = ex.Message;
                 Meta = null;
@@ -551,7 +551,7 @@ namespace MSDynamicsLinker
                     if (Result != DialogResult.OK) return MSDynamicsReturnCode.deAllOK;
                 }
             }
-            catch (System.Web.Services.Protocols.SoapException ex)
+            catch (System.Exception ex) when (ex is System.Web.Services.Protocols.SoapException || ex is System.Net.WebException)
             {
                 LastErrorMsg = ex.Message;
                 return MSDynamicsReturnCode.deQueryError;
@@ -567,7 +567,7 @@ namespace MSDynamicsLinker
                   if (OpenWindow == true)
                        Process.Start("IExplore", "http://" + ServerUrl + "/SFA/accts/edit.aspx?id={" + Convert.ToString(acct) + "}");
               }
-            catch (System.Web.Services.Protocols.SoapException ex)
+            catch (System.Exception ex) when (ex is System.Web.Services.Protocols.SoapException || ex is System.Net.WebException)
             {
                 LastErrorMsg = ex.Message;
                 return MSDynamicsReturnCode.deCantCreateEntity;
@@ -625,7 +625,7 @@ namespace MSDynamicsLinker
                     if (Result != DialogResult.OK) return MSDynamicsReturnCode.deAllOK;
                 }
             }
-            catch (System.Web.Services.Protocols.SoapException ex)
+            catch (System.Exception ex) when (ex is System.Web.Services.Protocols.SoapException || ex is System.Net.WebException)
             {
                 LastErrorMsg = ex.Message;
                 return MSDynamicsReturnCode.deQueryError;
@@ -637,7 +637,7 @@ namespace MSDynamicsLinker
               if (OpenWindow == true)
                   Process.Start("IExplore", "http://" + ServerUrl + "/SFA/conts/edit.aspx?id={" + Convert.ToString(cont) + "}");
           }
-          catch (System.Web.Services.Protocols.SoapException ex)
+          catch (System.Exception ex) when (ex is System.Web.Services.Protocols.SoapException || ex is System.Net.WebException)
           {
               LastErrorMsg = ex.Message;
               return MSDynamicsReturnCode.deCantCreateEntity;
@@ -692,7 +692,7 @@ namespace MSDynamicsLinker
                     if (Result != DialogResult.OK) return MSDynamicsReturnCode.deAllOK;
                 }
             }
-            catch (System.Web.Services.Protocols.SoapException ex)
+            catch (System.Exception ex) when (ex is System.Web.Services.Protocols.SoapException || ex is System.Net.WebException)
             {
                 LastErrorMsg = ex.Message;
                 return MSDynamicsReturnCode.deQueryError;
@@ -705,7 +705,7 @@ namespace MSDynamicsLinker
                     Process.Start("IExplore", "http://" + ServerUrl + "/SFA/comps/edit.aspx?id={" +
                         Convert.ToString(comp) + "}");
             }
-            catch (System.Web.Services.Protocols.SoapException ex)
+            catch (System.Exception ex) when (ex is System.Web.Services.Protocols.SoapException || ex is System.Net.WebException)
             {
                 LastErrorMsg = ex.Message;
                 return MSDynamicsReturnCode.deCantCreateEntity;
@@ -781,7 +781,7 @@ namespace MSDynamicsLinker
                     if (Result != DialogResult.OK) return MSDynamicsReturnCode.deAllOK;
                 }
             }
-            catch (System.Web.Services.Protocols.SoapException ex)
+            catch (System.Exception ex) when (ex is System.Web.Services.Protocols.SoapException || ex is System.Net.WebException)
             {
                 LastErrorMsg = ex.Message;
                 return MSDynamicsReturnCode.deQueryError;
@@ -793,7 +793,7 @@ namespace MSDynamicsLinker
                   Process.Start("IExplore", "http://" + ServerUrl + "/SFA/leads/edit.aspx?id={" + 
                       Convert.ToString(ld) + "}");
             }
-            catch (System.Web.Services.Protocols.SoapException ex)
+            catch (System.Exception ex) when (ex is System.Web.Services.Protocols.SoapException || ex is System.Net.WebException)
             {
                 LastErrorMsg = ex.Message;
                 return MSDynamicsReturnCode.deCantCreateEntity;
@@ -861,7 +861,7 @@ namespace MSDynamicsLinker
                 }
 
             }
-            catch (System.Web.Services.Protocols.SoapException ex)
+            catch (System.Exception ex) when (ex is System.Web.Services.Protocols.SoapException || ex is System.Net.WebException)
             {
                 LastErrorMsg = ex.Message;
                 return MSDynamicsReturnCode.deQueryError;

@@ -63,6 +63,12 @@ namespace MSDynamicsLinker.Tests
             Guid Id = Guid.Empty;
             Assert.Equal(Code.deServiceNotCreated, Unconnected.GetAttributesList("account", ref List));
             Assert.Equal(Code.deServiceNotCreated, Unconnected.CreateLead("|lastname^String^X", false, ref Id));
+
+            // Nothing listens on port 1, so each call that reaches the network fails with its code.
+            MSDynamicsService Unreachable = new MSDynamicsService();
+            Assert.Equal(Code.deTestFailed, Unreachable.TestConnection("127.0.0.1:1"));
+            Assert.Equal(Code.deMetaDataDidntRetrieved, Unreachable.GetAttributesList("contact", ref List));
+            Assert.Equal(Code.deQueryError, Unreachable.CreateLead("|lastname^String^X", false, ref Id));
         }
 
         [Theory]
