@@ -99,7 +99,7 @@ namespace MSDynamicsLinker
 					// An old entry is restored only when the attribute at its saved index still
 					// has the same name, which catches attributes added, removed or reordered
 					// since the mapping was saved.
-					if (sp.DivideINVString(OldMap[i], out num, out typ, out name, out val) && Entity.Attributes[ReArray[num]].Name == name)
+					if (sp.DivideINVString(OldMap[i], out num, out typ, out name, out val) && num < ReArray.Length && Entity.Attributes[ReArray[num]].Name == name)
 					{
 						Values[num] = val;
 						// A restored empty value leaves the row unchecked, so it is dropped again
@@ -108,7 +108,7 @@ namespace MSDynamicsLinker
 							FieldList.SetItemChecked(num, true);
 					}
 					else
-						MessageBox.Show("Some customizations was maded after last mapping, map information about " + Entity.Attributes[ReArray[num]].DisplayName + " field was lost", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
+						MessageBox.Show("Some customizations was maded after last mapping, map information about " + name + " field was lost", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
 				}
 		}
 
@@ -401,8 +401,7 @@ namespace MSDynamicsLinker
 		private void Value_ModifiedChanged(object sender, System.EventArgs e)
 		{
 			Values[FieldList.SelectedIndex] = Value.Text;
-			if (Value.Text != "")
-				FieldList.SetItemChecked(FieldList.SelectedIndex, true);
+			FieldList.SetItemChecked(FieldList.SelectedIndex, Value.Text != "");
 		}
 
 		/// <summary>
@@ -413,6 +412,8 @@ namespace MSDynamicsLinker
 		{
 			// Also runs when the selection is cleared, in which case SelectedItem is null and only
 			// "#" is appended.
+			if (FieldList.SelectedIndex < 0)
+				return;
 			Value.Text += "#" + Vars.SelectedItem;
 			Values[FieldList.SelectedIndex] = Value.Text;
 			FieldList.SetItemChecked(FieldList.SelectedIndex, true);

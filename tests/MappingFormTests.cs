@@ -64,6 +64,8 @@ namespace MSDynamicsLinker.Tests
             Assert.Equal(Account.Attributes.Length, Fields.Items.Count);
             Assert.Equal("Account Name(Type:String, Required:Required)", Fields.Items[Row(Account, "name")]);
             Assert.Equal(new object[] { "Total", "Customer" }, new object[] { Control<ListBox>("Vars").Items[0], Control<ListBox>("Vars").Items[1] });
+            // A variable clicked before any row is selected goes nowhere.
+            Control<ListBox>("Vars").SelectedIndex = 0;
             Assert.Equal("", Close());
         }
 
@@ -107,9 +109,9 @@ namespace MSDynamicsLinker.Tests
             Assert.Equal("|" + Name + "^String^name^Acme|" + Memo + "^Memo^description^Dear #Customer|" + Size + "^Integer^numberofemployees^12|" + Industry + "^Picklist^industrycode^2", Result);
 
             // Handed back, the map restores the values and the checks; a piece whose name no
-            // longer matches its row warns and is dropped.
-            string[] OldMap = new StringParser().DivideString(Result + "|" + Name + "^String^renamed^Old");
-            Assert.Equal(1, CrmServerFixture.Answering(DialogResult.OK, () => Open(OldMap)));
+            // longer matches its row, or whose row is gone, warns and is dropped.
+            string[] OldMap = new StringParser().DivideString(Result + "|" + Name + "^String^renamed^Old|" + Account.Attributes.Length + "^String^removed^Old");
+            Assert.Equal(2, CrmServerFixture.Answering(DialogResult.OK, () => Open(OldMap)));
             Assert.Equal(4, Control<CheckedListBox>("FieldList").CheckedIndices.Count);
             Control<CheckedListBox>("FieldList").SelectedIndex = Memo;
             Assert.Equal("Dear #Customer", Control<TextBox>("Value").Text);
