@@ -21,8 +21,7 @@ namespace MSDynamicsLinker
         /// </summary>
         public MetadataService(string Url)
         {
-            System.String configUrl = "http://crmserver.example/mscrmservices/2006/MetadataService.asmx";
-            this.Url = configUrl;
+            this.Url = "http://crmserver.example/mscrmservices/2006/MetadataService.asmx";
             this.Url = Url;
         }
 
