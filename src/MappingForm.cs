@@ -146,7 +146,7 @@ namespace MSDynamicsLinker
 			this.Value.TabIndex = 1;
 			this.Value.Text = "";
 			this.Value.Visible = false;
-			this.Value.Leave += new System.EventHandler(this.Value_ModifiedChanged);
+			this.Value.Leave += new System.EventHandler(this.Value_Leave);
 			// 
 			// label1
 			// 
@@ -234,13 +234,13 @@ namespace MSDynamicsLinker
 				{
 					this.Value.Visible = false;
 					this.PickValue.Visible = false;
-					PicklistAttributeMetadata cboolam = (PicklistAttributeMetadata)Entity.Attributes[i];
+					PicklistAttributeMetadata ListAttr = (PicklistAttributeMetadata)Entity.Attributes[i];
 					PickValue.Items.Clear();
 					// Row 0 of the drop-down means "no value", so option n of the metadata sits at
 					// SelectedIndex n + 1 and is stored that way.
 					PickValue.Items.Add("");
-					for (int j = 0; j < cboolam.Options.Length; j++)
-						PickValue.Items.Add(cboolam.Options[j].Description);
+					for (int j = 0; j < ListAttr.Options.Length; j++)
+						PickValue.Items.Add(ListAttr.Options[j].Description);
 					Value.Visible = false;
 					PickValue.Visible = true;	
 					Vars.Enabled = false;
@@ -290,11 +290,11 @@ namespace MSDynamicsLinker
 				{
 					this.Value.Visible = false;
 					this.PickValue.Visible = false;
-					PicklistAttributeMetadata cboolam = (PicklistAttributeMetadata)Entity.Attributes[i];
+					PicklistAttributeMetadata ListAttr = (PicklistAttributeMetadata)Entity.Attributes[i];
 					PickValue.Items.Clear();
 					PickValue.Items.Add("");
-					for (int j = 0; j < cboolam.Options.Length; j++)
-						PickValue.Items.Add(cboolam.Options[j].Description);
+					for (int j = 0; j < ListAttr.Options.Length; j++)
+						PickValue.Items.Add(ListAttr.Options[j].Description);
 					if (Values[FieldList.SelectedIndex] != "")
 						PickValue.SelectedIndex = Convert.ToInt32(Values[FieldList.SelectedIndex]);
 					Value.Visible = false;
@@ -306,11 +306,11 @@ namespace MSDynamicsLinker
 				{
 					this.Value.Visible = false;
 					this.PickValue.Visible = false;
-					StateAttributeMetadata cboolam = (StateAttributeMetadata)Entity.Attributes[i];
+					StateAttributeMetadata StateAttr = (StateAttributeMetadata)Entity.Attributes[i];
 					PickValue.Items.Clear();
 					PickValue.Items.Add("");
-					for (int j = 0; j < cboolam.Options.Length; j++)
-						PickValue.Items.Add(cboolam.Options[j].Description);
+					for (int j = 0; j < StateAttr.Options.Length; j++)
+						PickValue.Items.Add(StateAttr.Options[j].Description);
 					if (Values[FieldList.SelectedIndex] != "")
 						PickValue.SelectedIndex = Convert.ToInt32(Values[FieldList.SelectedIndex]);
 					Value.Visible = false;
@@ -322,11 +322,11 @@ namespace MSDynamicsLinker
 				{
 					this.Value.Visible = false;
 					this.PickValue.Visible = false;
-					StatusAttributeMetadata cboolam = (StatusAttributeMetadata)Entity.Attributes[i];
+					StatusAttributeMetadata StatusAttr = (StatusAttributeMetadata)Entity.Attributes[i];
 					PickValue.Items.Clear();
 					PickValue.Items.Add("");
-					for (int j = 0; j < cboolam.Options.Length; j++)
-						PickValue.Items.Add(cboolam.Options[j].Description);
+					for (int j = 0; j < StatusAttr.Options.Length; j++)
+						PickValue.Items.Add(StatusAttr.Options[j].Description);
 					if (Values[FieldList.SelectedIndex] != "")
 						PickValue.SelectedIndex = Convert.ToInt32(Values[FieldList.SelectedIndex]);
 					Value.Visible = false;
@@ -398,7 +398,7 @@ namespace MSDynamicsLinker
 		/// Runs when the text box loses focus, not on every keystroke, so a typed value is stored
 		/// only once focus leaves the box.
 		/// </summary>
-		private void Value_ModifiedChanged(object sender, System.EventArgs e)
+		private void Value_Leave(object sender, System.EventArgs e)
 		{
 			Values[FieldList.SelectedIndex] = Value.Text;
 			FieldList.SetItemChecked(FieldList.SelectedIndex, Value.Text != "");
