@@ -342,12 +342,12 @@ namespace MSDynamicsLinker
             {
                 // Both endpoints are built from the host part, for example "server:5555" gives the
                 // CrmService address under that host over plain http.
-                string MetadataMethod = "http://" + Url + "/mscrmservices/2006/MetadataService.asmx";
-                string Crmmethod = "http://" + Url + "/mscrmservices/2006/CrmService.asmx";
+                string MetadataUrl = "http://" + Url + "/mscrmservices/2006/MetadataService.asmx";
+                string CrmUrl = "http://" + Url + "/mscrmservices/2006/CrmService.asmx";
                 // The address is kept for the browser links opened after records are created.
                 ServerUrl = Url;
-                CrmConnection = new CrmService(Crmmethod);
-                MetaDataConnection = new MetadataService(MetadataMethod);
+                CrmConnection = new CrmService(CrmUrl);
+                MetaDataConnection = new MetadataService(MetadataUrl);
                 CrmConnection.Credentials = System.Net.CredentialCache.DefaultCredentials;
                 MetaDataConnection.Credentials = System.Net.CredentialCache.DefaultCredentials;
                 // The flag is set without contacting the server; TestConnection does the real
@@ -445,7 +445,6 @@ namespace MSDynamicsLinker
                 MSDynamicsReturnCode Ret = RetrieveMetaData(EntityName);
                 if (Ret != MSDynamicsReturnCode.deAllOK) return Ret;
             }
-            StringParser Parser = new StringParser();
             //find corresponding attribute
             for (int i = 0; i < Meta.Attributes.Length; ++i)
             {
@@ -509,9 +508,6 @@ namespace MSDynamicsLinker
           // ms sdk - CrmSdk\Programming with Microsoft CRM\Service Developers Guide\Working with MetaData\
           // METADATA DESCRIPTION - METAMODEL OVERVIEW - ATTRIBUTES - ATTRIBUTE TYPES
             if (IsConnected == false) return MSDynamicsReturnCode.deServiceNotCreated;
-            StringParser Parser = new StringParser();
-            //divide string
-            string[] Parameters = Parser.DivideString(Params);
 
             DynamicEntity Account = new DynamicEntity();
             try
@@ -584,12 +580,9 @@ namespace MSDynamicsLinker
             // ms sdk - CrmSdk\Programming with Microsoft CRM\Service Developers Guide\Working with MetaData\
             // METADATA DESCRIPTION - METAMODEL OVERVIEW - ATTRIBUTES - ATTRIBUTE TYPES        
             if (IsConnected == false) return MSDynamicsReturnCode.deServiceNotCreated;
-            StringParser Parser = new StringParser();
-            //divide
-            string[] Parameters = Parser.DivideString(Params);
 
             DynamicEntity Contact = new DynamicEntity();
-            EntityID StrID = new EntityID(); 
+            EntityID StrID;
             try
             {
                 Contact.Name = "contact";
@@ -654,12 +647,9 @@ namespace MSDynamicsLinker
             // ms sdk - CrmSdk\Programming with Microsoft CRM\Service Developers Guide\Working with MetaData\
             // METADATA DESCRIPTION - METAMODEL OVERVIEW - ATTRIBUTES - ATTRIBUTE TYPES  
             if (IsConnected == false) return MSDynamicsReturnCode.deServiceNotCreated;
-            StringParser Parser = new StringParser();
-            //parse string;
-            string[] Parameters = Parser.DivideString(Params);
 
             DynamicEntity Account = new DynamicEntity();
-            EntityID StrID = new EntityID();
+            EntityID StrID;
             try
             {
                 Account.Name = "competitor";
@@ -722,11 +712,9 @@ namespace MSDynamicsLinker
             // ms sdk - CrmSdk\Programming with Microsoft CRM\Service Developers Guide\Working with MetaData\
             // METADATA DESCRIPTION - METAMODEL OVERVIEW - ATTRIBUTES - ATTRIBUTE TYPES  
             if (IsConnected == false) return MSDynamicsReturnCode.deServiceNotCreated;
-            StringParser Parser = new StringParser();
-            string[] Parameters = Parser.DivideString(Params);
 
             DynamicEntity Lead = new DynamicEntity();
-            EntityID StrID =new EntityID();
+            EntityID StrID;
             try
             {
                 Lead.Name = "lead";
